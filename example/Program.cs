@@ -41,12 +41,12 @@ public static class Scene
 
 	public static Dropdown Dropdown(string name)
 	{
-		return (Dropdown)GameObject.Find(name).GetComponent(typeof(Dropdown));
+		return GameObject.Find(name).GetComponent<Dropdown>();
 	}
 
 	public static string DebugText()
 	{
-		return ((Text)GameObject.Find("DebugText").GetComponent(typeof(Text))).text;
+		return GameObject.Find("DebugText").GetComponent<Text>().text;
 	}
 
 	public static void Show(string step)

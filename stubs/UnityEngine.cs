@@ -27,9 +27,9 @@ namespace UnityEngine
 			return scene.GetValueOrDefault(name);
 		}
 
-		public Component GetComponent(Type type)
+		public T GetComponent<T>() where T : Component
 		{
-			return components.Find(type.IsInstanceOfType);
+			return components.Find(component => component is T) as T;
 		}
 
 		public T AddComponent<T>() where T : Component, new()

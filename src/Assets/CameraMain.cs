@@ -136,7 +136,7 @@ public class CameraMain : MonoBehaviour
         if(focusStatus && pluginObject != null)
         {
         	string settings = pluginObject.Call<string>("loadConfig");
-        	((Text)GameObject.Find("DebugText").GetComponent(typeof(Text))).text = settings;
+        	GameObject.Find("DebugText").GetComponent<Text>().text = settings;
 			
 			Hashtable jsonSettings = jsonDecode(settings);
 			
@@ -146,24 +146,24 @@ public class CameraMain : MonoBehaviour
 				{ 
 					int intPI = UnityBuiltins.parseInt(jsonSettings["primaryIndex"] as string);
 					
-					((Dropdown)GameObject.Find("DropdownPrimary").GetComponent(typeof(Dropdown))).value = intPI; 
+					GameObject.Find("DropdownPrimary").GetComponent<Dropdown>().value = intPI; 
 				}
 	
 				if(RuntimeServices.ToBool(jsonSettings["secondaryIndex"]))
 				{ 
 					int intSI = UnityBuiltins.parseInt(jsonSettings["secondaryIndex"] as string);
-					((Dropdown)GameObject.Find("DropdownSecondary").GetComponent(typeof(Dropdown))).value = intSI;
+					GameObject.Find("DropdownSecondary").GetComponent<Dropdown>().value = intSI;
 				}
 			
-				if(RuntimeServices.ToBool(jsonSettings["highPriority"])) { ((Dropdown)GameObject.Find("DropdownPriority").GetComponent(typeof(Dropdown))).value = UnityBuiltins.parseInt(jsonSettings["highPriority"] as string); }
-				else{((Dropdown)GameObject.Find("DropdownPriority").GetComponent(typeof(Dropdown))).value = 1;}
+				if(RuntimeServices.ToBool(jsonSettings["highPriority"])) { GameObject.Find("DropdownPriority").GetComponent<Dropdown>().value = UnityBuiltins.parseInt(jsonSettings["highPriority"] as string); }
+				else{GameObject.Find("DropdownPriority").GetComponent<Dropdown>().value = 1;}
 			}
         }
         else if(focusStatus)
 		{
-			((Dropdown)GameObject.Find("DropdownPrimary").GetComponent(typeof(Dropdown))).value = 0;
-	        ((Dropdown)GameObject.Find("DropdownSecondary").GetComponent(typeof(Dropdown))).value = 0;
-			((Dropdown)GameObject.Find("DropdownPriority").GetComponent(typeof(Dropdown))).value = 1;
+			GameObject.Find("DropdownPrimary").GetComponent<Dropdown>().value = 0;
+	        GameObject.Find("DropdownSecondary").GetComponent<Dropdown>().value = 0;
+			GameObject.Find("DropdownPriority").GetComponent<Dropdown>().value = 1;
 		}
 	}
 	
@@ -171,7 +171,7 @@ public class CameraMain : MonoBehaviour
 	{	
 		Hashtable jsonObj = new Hashtable();
 		
-		int primaryIndex = UnityBuiltins.parseInt((((Dropdown)GameObject.Find("DropdownPrimary").GetComponent(typeof(Dropdown))).value));
+		int primaryIndex = UnityBuiltins.parseInt((GameObject.Find("DropdownPrimary").GetComponent<Dropdown>().value));
 		int primaryType = RENRERA_TYPE_NONE;
 		
 		//primaryIndex
@@ -182,15 +182,15 @@ public class CameraMain : MonoBehaviour
 		else if(primaryIndex == 5){primaryType = RENRERA_TYPE_LIGHTSABER_RED;}
 		
 		jsonObj["primaryIndex"] = primaryIndex;
-		jsonObj["primaryName"] = ((Dropdown)GameObject.Find("DropdownPrimary").GetComponent(typeof(Dropdown))).captionText.text;
+		jsonObj["primaryName"] = GameObject.Find("DropdownPrimary").GetComponent<Dropdown>().captionText.text;
 		jsonObj["secondaryIndex"] = 0;
-		jsonObj["secondaryName"] = ((Dropdown)GameObject.Find("DropdownSecondary").GetComponent(typeof(Dropdown))).captionText.text;
-		jsonObj["highPriority"] = ((Dropdown)GameObject.Find("DropdownPriority").GetComponent(typeof(Dropdown))).value;
+		jsonObj["secondaryName"] = GameObject.Find("DropdownSecondary").GetComponent<Dropdown>().captionText.text;
+		jsonObj["highPriority"] = GameObject.Find("DropdownPriority").GetComponent<Dropdown>().value;
 		jsonObj["equipmentType"] = (primaryType | NAVIGATOR_TYPE_NONE);
 		
         string encJson = jsonEncode(jsonObj);
         Debug.Log("wc " + encJson);
-        ((Text)GameObject.Find("DebugText").GetComponent(typeof(Text))).text = "wc " + encJson;
+        GameObject.Find("DebugText").GetComponent<Text>().text = "wc " + encJson;
 
 		if(pluginObject != null)
 		{
