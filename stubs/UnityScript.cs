@@ -18,10 +18,5 @@ namespace UnityScript.Lang
 		{
 			return int.Parse(value);
 		}
-
-		public static int parseInt(int value)
-		{
-			return value;
-		}
 	}
 }

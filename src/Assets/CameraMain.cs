@@ -171,7 +171,7 @@ public class CameraMain : MonoBehaviour
 	{	
 		Hashtable jsonObj = new Hashtable();
 		
-		int primaryIndex = UnityBuiltins.parseInt((GameObject.Find("DropdownPrimary").GetComponent<Dropdown>().value));
+		int primaryIndex = GameObject.Find("DropdownPrimary").GetComponent<Dropdown>().value;
 		int primaryType = RENRERA_TYPE_NONE;
 		
 		//primaryIndex
