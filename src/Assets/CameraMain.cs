@@ -73,7 +73,7 @@ public class CameraMain : MonoBehaviour
 	public virtual Hashtable jsonDecode(string s)
 	{
 		Hashtable H = new Hashtable();
- 		string[] arr = s.Split(","[0]);
+ 		string[] arr = s.Split(',');
  
  		for(int i=0;i<arr.Length;i++)                        //Loop to read entire Json string
  		{
@@ -84,7 +84,7 @@ public class CameraMain : MonoBehaviour
  		 entry = entry.Replace("}", string.Empty);
  		 entry = entry.Replace("\"", string.Empty);          //Remove quotes
 
- 		 string[] keyval = entry.Split(":"[0]);              //Split key and value
+ 		 string[] keyval = entry.Split(':');                 //Split key and value
 
  		 if(keyval.Length>1) { H[keyval[0]] = keyval[1]; }
  		}
